@@ -46,7 +46,7 @@ namespace HTML5VideoPlayer
                 {
                     if (_keyName == null)
                     {                        
-                        string strRegPath = "Software\\Tormetia\\" + Project.CST_PROGRAM_NAME;
+                        string strRegPath = "Software\\Tormetia\\" + VideoItem.CST_PROGRAM_NAME;
                         RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(strRegPath, false);
                         if (rkSub != null)
                         {
@@ -73,7 +73,7 @@ namespace HTML5VideoPlayer
                 try
                 {
                     _keyName = value;
-                    string strRegPath = "Software\\Tormetia\\" + Project.CST_PROGRAM_NAME;
+                    string strRegPath = "Software\\Tormetia\\" + VideoItem.CST_PROGRAM_NAME;
                     RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(strRegPath, true);
                     if (rkSub == null)
                     {
@@ -103,7 +103,7 @@ namespace HTML5VideoPlayer
                 {
                     if (_keyCode == null)
                     {                        
-                        string strRegPath = "Software\\Tormetia\\" + Project.CST_PROGRAM_NAME;
+                        string strRegPath = "Software\\Tormetia\\" + VideoItem.CST_PROGRAM_NAME;
                         RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(strRegPath, false);
                         if (rkSub != null)
                         {
@@ -128,7 +128,7 @@ namespace HTML5VideoPlayer
                 try
                 {
                     _keyCode = value;
-                    string strRegPath = "Software\\Tormetia\\" + Project.CST_PROGRAM_NAME;
+                    string strRegPath = "Software\\Tormetia\\" + VideoItem.CST_PROGRAM_NAME;
                     RegistryKey rkSub = Registry.CurrentUser.OpenSubKey(strRegPath, true);
                     if (rkSub == null)
                     {

@@ -61,7 +61,7 @@ namespace HTML5VideoPlayer
             // the user's text, and an empty text turns the watermark off.
             if (!CallKeyCodeDLL.gIsRegisterCache)
             {
-                strWaterText = Project.CST_PROGRAM_NAME + " Demo";
+                strWaterText = VideoItem.CST_PROGRAM_NAME + " Demo";
                 needShowWaterMark = true;
             }
             else
@@ -157,7 +157,7 @@ namespace HTML5VideoPlayer
             string strWaterText;
             if (!CallKeyCodeDLL.gIsRegisterCache)
             {
-                strWaterText = Project.CST_PROGRAM_NAME + " Demo";
+                strWaterText = VideoItem.CST_PROGRAM_NAME + " Demo";
                 needShowWaterMark = true;
             }
             else

@@ -83,7 +83,7 @@ namespace HTML5VideoPlayer
 			if (e.Index >= 0)
 			{
 				e.DrawBackground();
-				((VideoItem)listBoxPictures.Items[e.Index]).DrawItem(e.Graphics, e.Bounds, e.Font, true);
+				((VideoItem)listBoxPictures.Items[e.Index]).DrawItem(e.Graphics, e.Bounds, e.Font, false);
 				e.DrawFocusRectangle();
 			}
 		}

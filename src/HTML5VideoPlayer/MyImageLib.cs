@@ -79,7 +79,7 @@ namespace HTML5VideoPlayer
 
 
             // Do we need to show the watermark
-            if (newW >= 360)
+            if (size.Width >= 360)
             {
                 // Show the watermark
                 if (needShowWaterMark)
@@ -99,18 +99,21 @@ namespace HTML5VideoPlayer
                         // Text is centred horizontally. The top option places it half its own
                         // height below the top edge; the bottom option sets it flush with the
                         // bottom edge.
-                        x = (int)(newW - textSize.Width) / 2;
+                        x = (int)(size.Width - textSize.Width) / 2;
                         y = (int)(textSize.Height / 2);
                     }
                     else
                     {
-                        x = (int)(newW - textSize.Width) / 2;
-                        y = (int)(newH - textSize.Height);
+                        x = (int)(size.Width - textSize.Width) / 2;
+                        y = (int)(size.Height - textSize.Height);
                     }
                     gPlot.DrawString(strWaterText, font, brush, new Point(x, y));
+                    brush.Dispose();
                 }                
             }
             gPlot.Dispose();
+            gScaled.Dispose();
+            bmpScaled.Dispose();
                         
             return bmpCropped;
         }
@@ -148,7 +151,7 @@ namespace HTML5VideoPlayer
                 graphicsHandle.DrawImage(image, 0, 0, newWidth, newHeight);
             }
 
-            // Same watermark rules as GetCroppedImage, here tested against the final output width.
+            // Same watermark rules as GetCroppedImage, also tested against the final output width.
             Graphics gPlot = Graphics.FromImage(newImage);
             //
             // Here, if it is demo version, draw the demo watermark
@@ -199,6 +202,7 @@ namespace HTML5VideoPlayer
                         y = (int)(newHeight - textSize.Height);
                     }
                     gPlot.DrawString(strWaterText, font, brush, new Point(x, y));
+                    brush.Dispose();
                 }
             }
             gPlot.Dispose();

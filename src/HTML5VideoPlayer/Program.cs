@@ -47,7 +47,7 @@ namespace HTML5VideoPlayer
 				{				
 					// Forward slashes are turned into backslashes so the path can be compared with
 					// the module file name.
-					if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
+					if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
 					{
 						return process;
 					}

@@ -204,7 +204,11 @@ namespace HTML5VideoPlayer
 				format.LineAlignment = StringAlignment.Center;
 				if (showNameOnly)
 				{
-                    gr.DrawString(this.ToString(), font, Brushes.Black, rcName, format);
+                    gr.DrawString(Title, font, Brushes.Black, rcName, format);
+				}
+				else
+				{
+					gr.DrawString(this.ToString(), font, Brushes.Black, rcName, format);
 				}
 			}
 		}

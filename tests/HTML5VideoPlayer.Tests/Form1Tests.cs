@@ -142,16 +142,18 @@ namespace HTML5VideoPlayer.Tests
 		[Fact]
 		public void DemoWatermarkMarksOnlyPicturesAtLeast360Wide()
 		{
-			Assert.NotEqual(0, BrightPixels(360));
-			Assert.Equal(0, BrightPixels(359));
+			Assert.NotEqual(Rectangle.Empty, BrightArea(MyImageLib.ResizeImage(SolidBitmap(360, 120), new Size(360, 120), false)));
+			Assert.Equal(Rectangle.Empty, BrightArea(MyImageLib.ResizeImage(SolidBitmap(359, 120), new Size(359, 120), false)));
+			// a wide picture cropped to a square gets the mark centred on the square
+			Rectangle mark = BrightArea(MyImageLib.GetCroppedImage(SolidBitmap(1600, 400), new Size(400, 400)));
+			Assert.InRange(mark.Left + mark.Right, 390, 410);
 		}
 
-		// Pixels that the white demo watermark has lightened on a dark picture of that width.
-		static int BrightPixels(int width)
+		// The area that the white demo watermark has lightened on a dark picture.
+		static Rectangle BrightArea(Image image)
 		{
-			int count = 0;
-			using (Bitmap source = SolidBitmap(width, 120))
-			using (Bitmap output = (Bitmap)MyImageLib.ResizeImage(source, new Size(width, 120), false))
+			Rectangle area = Rectangle.Empty;
+			using (Bitmap output = (Bitmap)image)
 			{
 				for (int x = 0; x < output.Width; x++)
 				{
@@ -159,12 +161,12 @@ namespace HTML5VideoPlayer.Tests
 					{
 						if (output.GetPixel(x, y).R > 100)
 						{
-							count++;
+							area = area.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(area, new Rectangle(x, y, 1, 1));
 						}
 					}
 				}
 			}
-			return count;
+			return area;
 		}
 
 		[Fact]

@@ -97,13 +97,13 @@ namespace HTML5VideoPlayer
                         }
 
                         //draw the text beneath it
-                        string MediaItemTitle = null;
+                        string themeName = null;
                         if (item.TryGetValue("ThemeName", out tempObj))
                         {
-                            MediaItemTitle = tempObj as string;
+                            themeName = tempObj as string;
                         }
 
-                        if (MediaItemTitle != null)
+                        if (themeName != null)
                         {
                             Rectangle textRect;
                             textRect = new Rectangle();
@@ -114,7 +114,7 @@ namespace HTML5VideoPlayer
                             textRect.Width = r.Width;
                             textRect.Height = CST_TEXT_HEIGHT;
 
-                            TextRenderer.DrawText(e.Graphics, MediaItemTitle, e.Font, textRect, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);            
+                            TextRenderer.DrawText(e.Graphics, themeName, e.Font, textRect, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter);            
                         }
                     }
                 }

@@ -23,9 +23,9 @@ namespace HTML5VideoPlayer
             int originalH = imgOriginal.Height;
 
             // Figure out the ratio
-            float ratioX = (float)(size.Width) / (float)(originalW);
+            float ratioX = (float)size.Width / originalW;
             // Figure out the ratio
-            float ratioY = (float)(size.Height) / (float)(originalH);
+            float ratioY = (float)size.Height / originalH;
             // use whichever multiplier is larger
             float ratio = Math.Max(ratioX, ratioY);
 
@@ -84,10 +84,9 @@ namespace HTML5VideoPlayer
                 // Show the watermark
                 if (needShowWaterMark)
                 {
-                    int alpha = 0;
                     // Opacity percentage to alpha with integer division: 0..100 maps to 0..255,
                     // and 50 gives 127.
-                    alpha = Properties.Settings.Default.WaterMarkOpacity * 255 / 100;
+                    int alpha = Properties.Settings.Default.WaterMarkOpacity * 255 / 100;
                     Color col = Properties.Settings.Default.WaterMarkColor;
                     Font font = Properties.Settings.Default.WaterMarkFont;
 
@@ -131,8 +130,8 @@ namespace HTML5VideoPlayer
             {
                 int originalWidth = image.Width;
                 int originalHeight = image.Height;
-                float percentWidth = (float)size.Width / (float)originalWidth;
-                float percentHeight = (float)size.Height / (float)originalHeight;
+                float percentWidth = (float)size.Width / originalWidth;
+                float percentHeight = (float)size.Height / originalHeight;
                 float percent = percentHeight < percentWidth ? percentHeight : percentWidth;
                 // Casts truncate, so a side can come out a pixel short; a side of 0 makes the
                 // Bitmap constructor throw.
@@ -183,8 +182,7 @@ namespace HTML5VideoPlayer
                 // Show the watermark
                 if (needShowWaterMark)
                 {
-                    int alpha = 0;
-                    alpha = Properties.Settings.Default.WaterMarkOpacity * 255 / 100;
+                    int alpha = Properties.Settings.Default.WaterMarkOpacity * 255 / 100;
                     Color col = Properties.Settings.Default.WaterMarkColor;
                     Font font = Properties.Settings.Default.WaterMarkFont;
 

@@ -105,8 +105,7 @@ namespace HTML5VideoPlayer
 
                         if (themeName != null)
                         {
-                            Rectangle textRect;
-                            textRect = new Rectangle();
+                            Rectangle textRect = new Rectangle();
                             textRect.X = r.X;
                             // The text band always starts below the full 144-pixel band, whatever
                             // the thumbnail's real height.

@@ -27,8 +27,7 @@ namespace HTML5VideoPlayer
 			string strName = pureFileName;
 			foreach (char c in forbidenChars)
 			{
-				string ch = c.ToString();
-				strName = strName.Replace(ch, "");
+				strName = strName.Replace(c.ToString(), "");
 			}
 
 			// lower case
@@ -48,7 +47,7 @@ namespace HTML5VideoPlayer
 				{
 					// Any other character becomes a letter by its code modulo 26, so the name
 					// stays plain ASCII and non-Latin titles still give a non-empty folder name.
-					ch = (char)((int)ch % 26 + 'a');
+					ch = (char)(ch % 26 + 'a');
 					filteredStr.Append(ch);
 				}
 			}
@@ -116,8 +115,7 @@ namespace HTML5VideoPlayer
 			get
 			{
 				// For the title "My Trip!" this gives "ixrotia-mytrip-" followed by the id.
-				string name = "ixrotia-" + FilterFilePathString(projectTitle) + "-" + String.Format("{0:D9}", projectID);
-				return name;
+				return "ixrotia-" + FilterFilePathString(projectTitle) + "-" + String.Format("{0:D9}", projectID);
 			}
 		}
 
